@@ -29,6 +29,7 @@ public class Grabbable : Collectible {
 		grabbed = true;
 		// A fresh 6 or 7 second hold timer starts each time the item is grabbed.
 		timer = Random.Range(6, 8);
+		origTimer = timer;
 		gm.speed -= speedAlter;
 		
 	}
