@@ -90,8 +90,8 @@ public class Player : MonoBehaviour
         this.downKeyDown = UnityEngine.Input.GetKey(this.downKey);
         this.leftKeyDown = UnityEngine.Input.GetKey(this.leftKey);
         this.rightKeyDown = UnityEngine.Input.GetKey(this.rightKey);
-        this.releaseNormalKeyDown = UnityEngine.Input.GetKeyDown(this.releaseNormalKey);
-        this.releaseSpecialKeyDown = UnityEngine.Input.GetKeyDown(this.releaseSpecialKey);
+        this.releaseNormalKeyDown |= UnityEngine.Input.GetKeyDown(this.releaseNormalKey);
+        this.releaseSpecialKeyDown |= UnityEngine.Input.GetKeyDown(this.releaseSpecialKey);
     }
 
     public void FixedUpdate()

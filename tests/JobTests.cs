@@ -97,6 +97,15 @@ public class JobTests {
 		Scenes.run(2, p.releaseNormalKey);
 		Assert.Equal(0, p.getGrabbableCount());
 		Assert.Equal(10, gm.speed, 3);
+		// A release pressed in a frame that a second frame follows before the physics step.
+		Game.spawn<Grabbable>("grabbable", p.transform.position);
+		Scenes.run(1);
+		Input.Hold(p.releaseNormalKey);
+		p.Update();
+		Input.Hold();
+		p.Update();
+		p.FixedUpdate();
+		Assert.Equal(0, p.getGrabbableCount());
 
 		Game.spawn<Money>("money", p.transform.position);
 		Scenes.run(1);
