@@ -99,7 +99,6 @@ public class Enemy : MonoBehaviour {
 	}
 	
 	public virtual Vector2 getOffscreenSpot() {
-		Vector3 dimensions = gm.stageDimensions;
 		return new Vector2(0, 2000);
 	}
 }

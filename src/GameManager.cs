@@ -98,8 +98,7 @@ public class GameManager : MonoBehaviour {
 		Quaternion rotation = Quaternion.identity;
 		if (type!="bird") {
 			int randomZRotation = Random.Range(0,360);
-			float z;
-			rotation.eulerAngles = (new Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, z = randomZRotation));
+			rotation.eulerAngles = new Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, randomZRotation);
 			
 		}
 		// Spawns at a random x across the stage, at the stageDimensions.y height.

@@ -401,14 +401,7 @@ public class Player : MonoBehaviour
 
     public bool hasGrabbable(int index)
     {
-        bool result = index >= 0;
-
-        if (result)
-        {
-            result = index < grabbables.length;
-        }
-
-        return result;
+        return index >= 0 && index < grabbables.length;
     }
 
     public int getGrabbableCount()
@@ -507,7 +500,7 @@ public class Player : MonoBehaviour
             Grabbable grabbable = null;
             while (true)
             {
-                grabbable = (grabbables[Mathf.FloorToInt(UnityEngine.Random.Range(0f, (float)grabbables.length))] as Grabbable);
+                grabbable = (grabbables[Mathf.FloorToInt(UnityEngine.Random.Range(0f, grabbables.length))] as Grabbable);
 
                 if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(grabbable), excludeGrabbable))
                 {

@@ -12,8 +12,7 @@ public class Sign : MonoBehaviour
 {
     public Sign()
     {
-        float val = 11f;
-        this.width = ((int)val);
+        this.width = 11;
     }
 
     public void Start()
