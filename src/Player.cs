@@ -113,7 +113,7 @@ public class Player : MonoBehaviour
 
             // Set true whenever any movement key is held; the heading-preserving decay below runs
             // only while it stays false.
-            bool noMovementInput = false;
+            bool hasMovementInput = false;
 
             if (this.leftKeyDown)
             {
@@ -126,7 +126,7 @@ public class Player : MonoBehaviour
                     this.vx -= this.deceleration;
                 }
 
-                noMovementInput = true;
+                hasMovementInput = true;
             }
 
             if (this.rightKeyDown)
@@ -138,7 +138,7 @@ public class Player : MonoBehaviour
                     this.vx += this.deceleration;
                 }
 
-                noMovementInput = true;
+                hasMovementInput = true;
             }
 
             if (this.upKeyDown)
@@ -150,7 +150,7 @@ public class Player : MonoBehaviour
                     this.vy += this.deceleration;
                 }
 
-                noMovementInput = true;
+                hasMovementInput = true;
             }
 
             if (this.downKeyDown)
@@ -162,7 +162,7 @@ public class Player : MonoBehaviour
                     this.vy -= this.deceleration;
                 }
 
-                noMovementInput = true;
+                hasMovementInput = true;
             }
 
             // Speed and heading are taken before clamping and per-axis decay; only the no-input
@@ -208,7 +208,7 @@ public class Player : MonoBehaviour
             // With no key held, this overwrites the per-axis result and slows along the original
             // heading: vx 0.3, vy 0.4, deceleration 0.02 gives speed 0.48, so vx 0.288 and vy
             // 0.384.
-            if ((!noMovementInput) && (mag > this.deceleration * 2))
+            if ((!hasMovementInput) && (mag > this.deceleration * 2))
             {
                 mag -= this.deceleration;
                 this.vx = mag * UnityEngine.Mathf.Cos(theta);
