@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class SpecialGrabbable : Grabbable
 {
-    public SpecialGrabbable()
-    {
-    }
-
     public new void Update()
     {
         this.move();

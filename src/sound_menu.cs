@@ -5,10 +5,6 @@ using UnityScript.Lang;
 [Serializable]
 public class sound_menu : MonoBehaviour
 {
-    public sound_menu()
-    {
-    }
-
     /// <summary>
     /// Needs a SoundManager on this object, or Start throws.
     /// </summary>

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class ui_buttons : MonoBehaviour
 {
-    public ui_buttons()
-    {
-    }
-
     /// <summary>
     /// Scene indices follow build order: 0 title, 1 credits, 2 game.
     /// </summary>
