@@ -4,7 +4,7 @@ using Xunit;
 public class JobTests {
 
 	[Fact]
-	public void J1_title_buttons_load_their_levels_and_the_title_plays_its_music() {
+	public void title_buttons_load_their_levels_and_the_title_plays_its_music() {
 		Game.level(0);
 		Assert.Contains("BGM01 Showtime Part 2", AudioSource.played);
 		Game.one<ui_buttons>().Credits();
@@ -19,7 +19,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_the_player_under_the_mouse_is_lit_named_and_picked_by_a_click() {
+	public void the_player_under_the_mouse_is_lit_named_and_picked_by_a_click() {
 		Game.level(2);
 		Player ann = Game.player(), bob = Game.player("player2");
 		Input.mousePosition = Camera.main.WorldToScreenPoint(ann.transform.position);
@@ -43,7 +43,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_the_host_says_the_first_line_slides_up_and_space_advances_to_the_last() {
+	public void the_host_says_the_first_line_slides_up_and_space_advances_to_the_last() {
 		Game.level(2);
 		IntroDialogue host = Game.one<IntroDialogue>();
 		Assert.Equal(new[] { host.dialogueList[0] }, GUI.labels);
@@ -58,7 +58,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4_a_player_is_clamped_reverses_quicker_slows_along_its_heading_and_stays_in_view() {
+	public void a_player_is_clamped_reverses_quicker_slows_along_its_heading_and_stays_in_view() {
 		Game.level(2);
 		Player p = Game.player();
 		p.enable();
@@ -81,7 +81,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J5_a_touched_grabbable_is_held_until_released_money_pays_and_a_full_player_takes_no_more() {
+	public void a_touched_grabbable_is_held_until_released_money_pays_and_a_full_player_takes_no_more() {
 		Game.level(2);
 		GameManager gm = Game.one<GameManager>();
 		Player p = Game.player();
@@ -119,7 +119,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_the_fall_announces_companions_warns_of_danger_and_lands_on_the_end_screen() {
+	public void the_fall_announces_companions_warns_of_danger_and_lands_on_the_end_screen() {
 		Game.level(2);
 		GameManager gm = Game.one<GameManager>();
 		Game.choose();
@@ -165,7 +165,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7_a_held_bird_turns_angry_then_knocks_items_off_and_costs_five() {
+	public void a_held_bird_turns_angry_then_knocks_items_off_and_costs_five() {
 		Game.level(2);
 		GameManager gm = Game.one<GameManager>();
 		Player p = Game.player();
@@ -186,7 +186,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_a_companion_rises_at_speed_one_and_is_removed_once_grabbed() {
+	public void a_companion_rises_at_speed_one_and_is_removed_once_grabbed() {
 		Game.level(2);
 		Player p = Game.player();
 		p.enable();
@@ -199,7 +199,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9_the_enemy_wanders_attacks_the_players_spot_and_leaves() {
+	public void the_enemy_wanders_attacks_the_players_spot_and_leaves() {
 		Game.level(2);
 		GameManager gm = Game.one<GameManager>();
 		Enemy enemy = Game.one<Enemy>();
@@ -227,7 +227,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_background_layers_shift_against_the_altitude_change_by_their_factors() {
+	public void background_layers_shift_against_the_altitude_change_by_their_factors() {
 		Game.level(2);
 		Background background = Game.one<Background>();
 		Game.one<GameManager>().altitude -= 10;
@@ -237,7 +237,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_the_camera_shakes_by_the_fall_speed_and_is_back_every_other_step() {
+	public void the_camera_shakes_by_the_fall_speed_and_is_back_every_other_step() {
 		Game.level(2);
 		Vector3 origin = new Vector3(0, 0, -10);
 		Scenes.run(1);
@@ -247,7 +247,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_the_end_screen_shows_the_kept_stats_and_each_character_fires_its_trigger() {
+	public void the_end_screen_shows_the_kept_stats_and_each_character_fires_its_trigger() {
 		Game.level(2);
 		GameManager gm = Game.one<GameManager>();
 		gm.money = 300;
@@ -265,7 +265,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_sounds_play_once_and_loop_until_stopped_by_name() {
+	public void sounds_play_once_and_loop_until_stopped_by_name() {
 		Game.level(0);
 		SoundManager sounds = Game.one<SoundManager>();
 		sounds.loopSound("BGM02 High Skies");
